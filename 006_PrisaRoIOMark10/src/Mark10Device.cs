@@ -11,7 +11,7 @@ namespace PrisaRo.IO.Mark10
     /// Serial link to one gauge or test stand. Replies are read line by line on the worker thread
     /// and raised through MessageReceivedEvent.
     /// </summary>
-    public sealed class Mark10Device : SerialDevice
+    public sealed class Mark10Device : SerialDevice, IIoDevice
     {
         /// <summary>
         /// The next reply is routed by this value. Model and serial replies are keyed by their
@@ -28,7 +28,7 @@ namespace PrisaRo.IO.Mark10
         public event EventHandler MessageReceivedEvent;
 
         public Mark10Device(string comPort, int baudRate, Gauge deviceType)
-            : base(comPort)
+            : base(comPort, true, 1024)
         {
             _deviceType = deviceType;
             // Uses 8 data bits, no parity and one stop bit. Only the baud rate can be configured.

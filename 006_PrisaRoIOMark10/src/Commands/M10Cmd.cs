@@ -37,7 +37,7 @@ namespace PrisaRo.IO.Mark10.Commands
       {
         // The message is rebuilt on every read, so reading it can throw when the command does not
         // suit the connected gauge or controller, or when a needed parameter is absent.
-        return GetStringValue(Commando, _parameter, _gaugeType, _controller, _testStand);
+        return GetStringValue(Command, _parameter, _gaugeType, _controller, _testStand);
       }
     }
 
