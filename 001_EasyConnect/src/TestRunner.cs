@@ -5,6 +5,7 @@ using PrisaRo.IO.Mark10.Commands;
 using PrisaRo.IO.Mark10.Messages;
 using System;
 using System.Threading;
+using ModelType = EasyConnect.Common.ModelType;
 
 namespace EasyConnect
 {
@@ -76,15 +77,15 @@ namespace EasyConnect
             _settings = settings;
 
             // Both branches pass ModelType M5 from the device library, while a test stand is
-            // always built as the 1000N type.
+            // always built as the ESM303, the 1000N stand.
             Gauge gauge;
-            if (_settings.ModelType == ModelType.GAUGE) 
+            if (_settings.ModelType == ModelType.M5_7) 
             {
                 gauge = new GaugeDevice(PrisaRo.IO.Mark10.ModelType.M5);
             }
             else
             {
-                gauge = new TestStandDevice(TestStandType.ts_1000N, PrisaRo.IO.Mark10.ModelType.M5);
+                gauge = new TestStandDevice(TestStandType.ESM303, PrisaRo.IO.Mark10.ModelType.M5);
             }
 
             _device = new Mark10Device(_settings.ComPort, _settings.BaudRate, gauge);
@@ -140,7 +141,7 @@ namespace EasyConnect
         /// </summary>
         public void RequestValue()
         {
-            SendPaket(new Mark10Cmd(M10Command.VALUE));
+            SendPaket(new Mark10Cmd(M10Command.RequestDisplayedReading));
         }
 
         /// <summary>
@@ -148,7 +149,7 @@ namespace EasyConnect
         /// </summary>
         public void RequestSerialNumber()
         {
-            SendPaket(new Mark10Cmd(M10Command.SER_NO));
+            SendPaket(new Mark10Cmd(M10Command.ReadSerial));
         }
 
         /// <summary>
@@ -156,7 +157,7 @@ namespace EasyConnect
         /// </summary>
         public void RequestDeviceType()
         {
-            SendPaket(new Mark10Cmd(M10Command.DEV_TYPE));
+            SendPaket(new Mark10Cmd(M10Command.ReadModel));
         }
 
         /// <summary>
@@ -208,15 +209,15 @@ namespace EasyConnect
                         // Clear peak and zero are sent only after a value has been passed on, so
                         // the reported value is the one before the reset.
                         ValueReceived(sender, e);
-                        if (_settings.ModelType == ModelType.GAUGE)
+                        if (_settings.ModelType == ModelType.M5_7)
                         {
                             if (_settings.ClearPeak)
                             {
-                                SendPaket(new Mark10Cmd(M10Command.CLEARPEAK));
+                                SendPaket(new Mark10Cmd(M10Command.ClearPeaks));
                             }
                             if (_settings.SetZero)
                             {
-                                SendPaket(new Mark10Cmd(M10Command.ZEROGAUGEWEIGHT));
+                                SendPaket(new Mark10Cmd(M10Command.ClearDisplayAndPeak));
                             }
                         }
                         else
@@ -225,11 +226,11 @@ namespace EasyConnect
                             {
                                 // For a test stand the stand-specific commands are sent directly,
                                 // so SendPaket forwards them unchanged.
-                                SendPaket(new Mark10Cmd(M10Command.CLEARPEAKTESTSTAND));
+                                SendPaket(new Mark10Cmd(M10Command.StandGaugeZeroPeaks));
                             }
                             if (_settings.SetZero)
                             {
-                                SendPaket(new Mark10Cmd(M10Command.ZEROTESTSTANDPOS));
+                                SendPaket(new Mark10Cmd(M10Command.StandResetTravel));
                             }
                         }
                     }
@@ -271,47 +272,47 @@ namespace EasyConnect
             {
                 // Only commands that expect a reply start the timeout window; clear and zero do
                 // not.
-                if (mark10_cmd.Command == M10Command.DEV_TYPE ||
-                    mark10_cmd.Command == M10Command.SER_NO ||
-                    mark10_cmd.Command == M10Command.VALUE)
+                if (mark10_cmd.Command == M10Command.ReadModel ||
+                    mark10_cmd.Command == M10Command.ReadSerial ||
+                    mark10_cmd.Command == M10Command.RequestDisplayedReading)
                 {
                     _timeSinceLastMessage = DateTime.Now;
                     _awaitMessage = true;
                 }
 
-                if (_settings.ModelType == ModelType.GAUGE)
+                if (_settings.ModelType == ModelType.M5_7)
                 {
                     _device.SendPaket(mark10_cmd);
                 }
-                else if (_settings.ModelType == ModelType.TESTSTAND)
+                else if (_settings.ModelType == ModelType.ESM303)
                 {
                     switch (mark10_cmd.Command)
                     {
                         // A generic clear peak becomes zero position on a test stand, and generic
                         // zero becomes clear peak, crossing the two.
-                        case M10Command.CLEARPEAK:
-                            _device.SendPaket(new Mark10Cmd(M10Command.ZEROTESTSTANDPOS));                            
+                        case M10Command.ClearPeaks:
+                            _device.SendPaket(new Mark10Cmd(M10Command.StandResetTravel));                            
                             break;
-                        case M10Command.ZEROGAUGEWEIGHT:
-                            _device.SendPaket(new Mark10Cmd(M10Command.CLEARPEAKTESTSTAND));                            
+                        case M10Command.ClearDisplayAndPeak:
+                            _device.SendPaket(new Mark10Cmd(M10Command.StandGaugeZeroPeaks));                            
                             break;
-                        case M10Command.VALUE:
+                        case M10Command.RequestDisplayedReading:
                             _device.SendPaket(mark10_cmd);                            
                             break;
-                        case M10Command.DEV_TYPE:
-                        case M10Command.SER_NO:
+                        case M10Command.ReadModel:
+                        case M10Command.ReadSerial:
                             // The weight stream is paused around the query so its reply is not
                             // mixed with stream values; this blocks the caller for twice
                             // RequestWaitTime.
-                            _device.SendPaket(new Mark10Cmd(M10Command.UNSUBSTREAM));
+                            _device.SendPaket(new Mark10Cmd(M10Command.StandCloseGaugeChannel));
                             Thread.Sleep(_settings.RequestWaitTime);
                             _device.SendPaket(mark10_cmd);
                             Thread.Sleep(_settings.RequestWaitTime);
-                            _device.SendPaket(new Mark10Cmd(M10Command.SUB_WEIGHT_STREAM));                            
+                            _device.SendPaket(new Mark10Cmd(M10Command.StandOpenGaugeChannel));                            
                             break;
                         // Commands not listed in this switch are dropped for a test stand.
-                        case M10Command.CLEARPEAKTESTSTAND:
-                        case M10Command.ZEROTESTSTANDPOS:
+                        case M10Command.StandGaugeZeroPeaks:
+                        case M10Command.StandResetTravel:
                             _device.SendPaket(mark10_cmd);
                             break;
                     }

@@ -163,7 +163,7 @@ namespace EasyConnect.Gui
             // "WS01" and request "12345".
             string createFile = string.Format(
                 "[{0}] {1}.{2}",
-                this.LicenseInformationTextBox_PCName.Text.ValidateFileName(),
+                FileHandling.ValidateFileName(this.LicenseInformationTextBox_PCName.Text),
                 this.LicenseInformationTextBox_RequestID.Text,
                 "txt");
 

@@ -11,6 +11,7 @@ using System.Windows.Controls;
 using EasyConnect.Common;
 using static PrisaRo.IO.PrisaRoEnumHelper;
 using FriendlyPortName = PrisaRo.IO.FriendlyPortName;
+using ModelType = EasyConnect.Common.ModelType;
 
 namespace EasyConnect.Gui
 {
@@ -391,7 +392,7 @@ namespace EasyConnect.Gui
             var randomPositiveValue = (double)(rnd.Next(-2000, 2000)) / 100;
             var randomNegativeValue = (double)(rnd.Next(-2000, 2000)) / 100;
 
-            SettingsWindowTextBox_LineCharsExample.Text = GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomPositiveValue, PrisaRo.IO.Unit.Newton), separator) + GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomNegativeValue, PrisaRo.IO.Unit.Newton), separator);
+            SettingsWindowTextBox_LineCharsExample.Text = GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomPositiveValue, PrisaRo.IO.Unit.N), separator) + GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomNegativeValue, PrisaRo.IO.Unit.N), separator);
         }
 
         private static List<string> GetStringList(string text)
@@ -442,7 +443,7 @@ namespace EasyConnect.Gui
 
             foreach (string str in list)
             {
-                if (str == EndChar.Value.ToEndCharString())
+                if (str == EndChar.VALUE.ToEndCharString())
                 {
                     // Takes the value's text up to its first space and replaces '.' with the
                     // separator. For example, a text of "12.34 N" with "," gives "12,34". A text
@@ -450,21 +451,21 @@ namespace EasyConnect.Gui
                     var pre = value.ToString().Substring(0, value.ToString().IndexOf(' '));
                     data += pre.Replace(".", separator);
                 }
-                else if (str == EndChar.Unit.ToEndCharString())
+                else if (str == EndChar.UNIT.ToEndCharString())
                 {
                     data += value.Unit.GetAttribute<PrisaRo.IO.UnitEnumAttribute>().LocalizedUnit;
                 }
-                else if (str == EndChar.Timestamp.ToEndCharString())
+                else if (str == EndChar.DATETIME.ToEndCharString())
                 {
                     var fs = System.Globalization.CultureInfo.CurrentCulture;
                     var tim = DateTime.Now.ToString(fs);
                     data += tim;
                 }
-                else if (str == EndChar.Tabulator.ToEndCharString())
+                else if (str == EndChar.TAB.ToEndCharString())
                 {
                     data += Convert.ToChar(9).ToString();
                 }
-                else if (str == EndChar.CarriageReturn.ToEndCharString())
+                else if (str == EndChar.ENTER.ToEndCharString())
                 {
                     data += Convert.ToChar(13).ToString();
                 }
