@@ -108,6 +108,8 @@ namespace EasyConnect.Tests
             Assert.Equal(new[] { "Ctrl", "Shift", "F5" }, hotKey.Keys());
             Assert.Equal("Ctrl+Shift+F5", hotKey.ToString());
             Assert.Equal("Alt+F10", new HotKey(new[] { "Alt", "Nonsense", "F10" }).ToString());
+            // Keys() stores the key upper-cased, as the settings keep it.
+            Assert.Equal(System.Windows.Forms.Keys.NumPad1, new HotKey(new HotKey("Ctrl+NumPad1").Keys()).Key);
         }
     }
 }

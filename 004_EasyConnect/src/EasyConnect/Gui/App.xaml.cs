@@ -6,6 +6,7 @@ namespace EasyConnect.Gui
     using System.Threading;
     using System.Windows;
     using System.Windows.Markup;
+    using EasyConnect.Common.Updater;
     using EasyConnect.Data;
 
     /// <summary>
@@ -50,6 +51,34 @@ namespace EasyConnect.Gui
         #endregion
 
         #region ---------- Methods -------------------------------------------
+
+        /// <summary>
+        /// Reads the settings and licence data, sets the language and shows the main window, then
+        /// starts the update check when it is switched on and UpdaterSettings.xml is beside the exe
+        /// </summary>
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            AppSettings = new SettingsManager(Path.Combine(
+                Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EasyConnect"));
+            SwitchLanguage(AppSettings.Settings.Language);
+
+            string licenseFile = Path.Combine(CurrentDirectory, "License.xml");
+            if (File.Exists(licenseFile))
+            {
+                LicenseData = FileHandling.Load<License>(licenseFile, false);
+            }
+
+            var mainWindow = new MainWindow();
+            MainWindow = mainWindow;
+            mainWindow.Show();
+
+            string updaterSettings = Path.Combine(CurrentDirectory, UpdaterSettingsManager.UpdaterSettingsFile);
+            if (AppSettings.Settings.IsUpdate && File.Exists(updaterSettings))
+            {
+                mainWindow.CheckForUpdate(updaterSettings);
+            }
+        }
 
         /// <summary>
         /// Loads the strings of Cultures/name/ into the application resources and makes name the

@@ -72,7 +72,7 @@ namespace EasyConnect.Gui
                     else
                         try
                         {
-                            Key = (Keys)Enum.Parse(typeof(Keys), str);
+                            Key = (Keys)Enum.Parse(typeof(Keys), str, true);
                         }
                         catch
                         {
