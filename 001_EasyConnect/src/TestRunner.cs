@@ -77,7 +77,7 @@ namespace EasyConnect
             _settings = settings;
 
             // Both branches pass ModelType M5 from the device library, while a test stand is
-            // always built as the ESM303, the 1000N stand.
+            // always built as the 1000N type.
             Gauge gauge;
             if (_settings.ModelType == ModelType.M5_7) 
             {
