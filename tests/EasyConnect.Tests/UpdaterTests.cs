@@ -25,9 +25,9 @@ namespace EasyConnect.Tests
             using (var file = File.Create(Path.Combine(folder, "Version.xml")))
                 new DataContractSerializer(typeof(VersionInfos)).WriteObject(file, new VersionInfos
                 {
-                    LatestVersion = "1.2.0", MinimalRequired = "1.1.0", ProductName = "EasyConnect", VersionNotes = "notes", MinimalRequiredNotes = "required"
+                    LatestVersion = "1.2.0.0", MinimalRequired = "1.1.0.0", ProductName = "EasyConnect", VersionNotes = "notes", MinimalRequiredNotes = "required"
                 });
-            File.WriteAllText(Path.Combine(folder, "EasyConnect_1.2.0.exe"), "installer");
+            File.WriteAllText(Path.Combine(folder, "EasyConnect_1.2.0.0.exe"), "installer");
             _server = Process.Start(new ProcessStartInfo("rclone", $"serve webdav \"{Root}\" --addr 127.0.0.1:443 --user tester --pass secret")
             {
                 UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
@@ -91,7 +91,7 @@ namespace EasyConnect.Tests
             var updater = Updater("secret");
             VersionAvailableEventArgs found = null;
             updater.GetVersionEvent += (s, e) => found = e;
-            updater.CheckForNewAppVersion(new Version(1, 0, 0));
+            updater.CheckForNewAppVersion(new Version(1, 0, 0, 0));
             Assert.Equal("notes", found.UpdateInfos.VersionNotes);
             Assert.True(found.IsUpdateAvailable);
             Assert.False(found.FullFillMinimalVersion);
@@ -116,17 +116,17 @@ namespace EasyConnect.Tests
         {
             var updater = Updater("wrong");
             updater.GetVersionEvent += (s, e) => { };
-            Assert.Equal("no Version Available!", Assert.Throws<Exception>(() => updater.CheckForNewAppVersion(new Version(1, 0, 0))).Message);
+            Assert.Equal("no Version Available!", Assert.Throws<Exception>(() => updater.CheckForNewAppVersion(new Version(1, 0, 0, 0))).Message);
         }
 
         [Fact]
         public void VersionsAreComparedAtTheirBoundary()
         {
-            var infos = new VersionInfos { LatestVersion = "1.2.0", MinimalRequired = "1.1.0" };
-            Assert.True(new VersionAvailableEventArgs(infos, new Version(1, 1, 9)).IsUpdateAvailable);
-            Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 2, 0)).IsUpdateAvailable);
-            Assert.True(new VersionAvailableEventArgs(infos, new Version(1, 1, 0)).FullFillMinimalVersion);
-            Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 0, 9)).FullFillMinimalVersion);
+            var infos = new VersionInfos { LatestVersion = "1.2.0.0", MinimalRequired = "1.1.0.0" };
+            Assert.True(new VersionAvailableEventArgs(infos, new Version(1, 1, 9, 0)).IsUpdateAvailable);
+            Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 2, 0, 0)).IsUpdateAvailable);
+            Assert.True(new VersionAvailableEventArgs(infos, new Version(1, 1, 0, 0)).FullFillMinimalVersion);
+            Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 0, 9, 0)).FullFillMinimalVersion);
         }
     }
 }
