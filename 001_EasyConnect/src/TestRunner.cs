@@ -120,8 +120,9 @@ namespace EasyConnect
             }
             
 
-            // A new timer is created on each Connect, so a previous one must already be unhooked
-            // by Disconnect or it keeps firing into this handler.
+            // A new timer is created on each Connect, so the previous one is disposed first and
+            // stops firing into this handler.
+            _pTimer?.Dispose();
             _pTimer = new PaketTimer();
             _pTimer.MessageReceivedEvent += Device_MessageReceivedEvent;
             // Resets the reference time so the first timer tick does not measure from a stale or
@@ -129,8 +130,9 @@ namespace EasyConnect
             _timeSinceLastMessage = DateTime.Now;
             _pTimer.Start();
 
-            // The handler is attached before the first request so the reply to RequestValue is not
-            // missed.
+            // The handler is attached once, before the first request so the reply to RequestValue
+            // is not missed.
+            _device.MessageReceivedEvent -= Device_MessageReceivedEvent;
             _device.MessageReceivedEvent += Device_MessageReceivedEvent;
             RequestValue();            
             OnStatusChanged(TestRunnerStatus.Connected);
@@ -243,8 +245,8 @@ namespace EasyConnect
         /// </summary>
         public void Disconnect()
         {
-            // The device is unhooked only while connected; if the link already dropped, the
-            // handler stays attached to _device.
+            // The device is unhooked even if the link already dropped; it is closed only while
+            // connected.
             if (_device != null)
             {
                 if (_pTimer != null)
@@ -252,9 +254,9 @@ namespace EasyConnect
                     _pTimer.MessageReceivedEvent -= Device_MessageReceivedEvent;
                     _pTimer.Stop();
                 }
+                _device.MessageReceivedEvent -= Device_MessageReceivedEvent;
                 if (_device.IsConnected())
                 {
-                    _device.MessageReceivedEvent -= Device_MessageReceivedEvent;
                     _device.Disconnect();
                 }
             }
