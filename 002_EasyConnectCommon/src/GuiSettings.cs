@@ -45,6 +45,19 @@ namespace EasyConnect.Common
         {
         }
 
+        /// <summary>
+        /// The serializer skips the field initializers, so a file without these members reads
+        /// their defaults.
+        /// </summary>
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            _baudrate = 115200;
+            _decimalSeparator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            _requestWaitTime = 25;
+            _connectionTimeout = 1.0;
+        }
+
         public string ComPort
         {
             get => _comPort;
@@ -148,7 +161,7 @@ namespace EasyConnect.Common
                     Language = "de-CH",
                     IsUpdate = false,
                     AutoConnect = false,
-                    AutoStart = false,
+                    AutoStart = ReadRegistryInStartup(),
                     BaudRate = 115200,
                     Telegramm =
                     [

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
+using System.Xml.Linq;
 using EasyConnect.Common;
 using EasyConnect.Data;
 using EasyConnect.Gui;
@@ -81,6 +83,11 @@ namespace EasyConnect.Tests
                 stored.RequestWaitTime = 0;
                 FileHandling.Save(Path.Combine(folder.Path, SettingsManager.FileName), stored);
                 Assert.Equal(25, new SettingsManager(folder.Path).Settings.RequestWaitTime);
+                // A file without a member reads that member's default.
+                var file = XDocument.Load(Path.Combine(folder.Path, SettingsManager.FileName));
+                file.Root.Elements().First(x => x.Name.LocalName == "BaudRate").Remove();
+                file.Save(Path.Combine(folder.Path, SettingsManager.FileName));
+                Assert.Equal(115200, new SettingsManager(folder.Path).Settings.BaudRate);
             }
         }
 

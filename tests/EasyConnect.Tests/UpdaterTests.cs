@@ -112,6 +112,29 @@ namespace EasyConnect.Tests
         }
 
         [Fact]
+        public void UpdateStartsTheInstallerWhenTheAppHasAlreadyExited()
+        {
+            var installer = Path.Combine(Path.GetTempPath(), "Setup.exe");
+            var started = Path.GetTempFileName();
+            File.Delete(started);
+            File.WriteAllText(installer, $"#!/bin/sh\ntouch '{started}'\n");
+            Process.Start("chmod", $"+x \"{installer}\"").WaitForExit();
+            var app = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false });
+            app.WaitForExit();
+            try
+            {
+                new DavUpdater(new CredentialSettings { Url = "http://127.0.0.1", UserName = "tester", Password = "secret" }, app.Id).ExecuteUpdate();
+                for (var i = 0; i < 50 && !File.Exists(started); i++) Thread.Sleep(100);
+                Assert.True(File.Exists(started));
+            }
+            finally
+            {
+                File.Delete(installer);
+                File.Delete(started);
+            }
+        }
+
+        [Fact]
         public void WrongPasswordGivesNoVersion()
         {
             var updater = Updater("wrong");
@@ -127,6 +150,11 @@ namespace EasyConnect.Tests
             Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 2, 0, 0)).IsUpdateAvailable);
             Assert.True(new VersionAvailableEventArgs(infos, new Version(1, 1, 0, 0)).FullFillMinimalVersion);
             Assert.False(new VersionAvailableEventArgs(infos, new Version(1, 0, 9, 0)).FullFillMinimalVersion);
+            // Three parts against the app's four, and two-digit parts, compare part by part.
+            var shortForm = new VersionInfos { LatestVersion = "1.3.0", MinimalRequired = "1.1.0" };
+            Assert.True(new VersionAvailableEventArgs(shortForm, new Version(1, 2, 0, 0)).IsUpdateAvailable);
+            Assert.False(new VersionAvailableEventArgs(shortForm, new Version(1, 0, 9, 0)).FullFillMinimalVersion);
+            Assert.False(new VersionAvailableEventArgs(new VersionInfos { LatestVersion = "1.10.0.0" }, new Version(2, 0, 0, 0)).IsUpdateAvailable);
         }
     }
 }

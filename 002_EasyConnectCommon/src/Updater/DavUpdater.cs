@@ -25,7 +25,7 @@ namespace EasyConnect.Common.Updater
             {
                 Port = 443,
                 Server = Settings.Url,
-                BasePath = $"{BasePaht}/{credentialSettings.UserName}/{"EasyConnect"}"
+                BasePath = $"{BasePaht}{credentialSettings.UserName}/{"EasyConnect"}"
             };
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace EasyConnect.Common.Updater
 {
@@ -30,7 +31,7 @@ namespace EasyConnect.Common.Updater
         {
             if (ProcessId != int.MinValue)
             {
-                var currentProcess = Process.GetProcessById(ProcessId);
+                var currentProcess = Process.GetProcesses().FirstOrDefault(x => x.Id == ProcessId);
                 if (currentProcess != null)
                 {
                     currentProcess.CloseMainWindow();

@@ -11,8 +11,8 @@ namespace EasyConnect.Common.Updater
         {
             get
             {
-                var cur = Convert.ToInt32(Current.ToString().Replace(".", ""), CultureInfo.InvariantCulture);
-                if (Convert.ToInt32(UpdateInfos.LatestVersion.Replace(".", ""), CultureInfo.InvariantCulture) > cur)
+                var cur = Current;
+                if (Version.Parse(UpdateInfos.LatestVersion) > cur)
                     return true;
                 return false;
             }
@@ -22,8 +22,8 @@ namespace EasyConnect.Common.Updater
         {
             get
             {
-                var cur = Convert.ToInt32(UpdateInfos.MinimalRequired.Replace(".", ""), CultureInfo.InvariantCulture);
-                if (Convert.ToInt32(Current.ToString().Replace(".", ""), CultureInfo.InvariantCulture) >= cur)
+                var cur = Version.Parse(UpdateInfos.MinimalRequired);
+                if (Current >= cur)
                     return true;
               
                 return false;
