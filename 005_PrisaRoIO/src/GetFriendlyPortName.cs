@@ -26,7 +26,9 @@ namespace PrisaRo.IO
                     // (COM3)" gives "COM3".
                     var lBracket = name.LastIndexOf("(") + 1;
                     var rBracket = name.LastIndexOf(")");
-                    // A caption without parentheses gives indices 0 and -1, so Substring throws.
+                    // A caption without parentheses names no port and is skipped.
+                    if (rBracket < lBracket)
+                        continue;
                     var port = name.Substring(lBracket, rBracket - lBracket);
 
                     ports.Add(new FriendlyPortName(port, name));
@@ -38,7 +40,7 @@ namespace PrisaRo.IO
                     foreach (var p in SearchForBluetoothComDevices())
                     {
                         if (!string.IsNullOrEmpty(p.Caption))
-                            ports.Find(x => x.PortNumber.Contains(p.PortNumber)).SetCatption(string.Format("{0} ({1})", p.Caption, p.PortNumber));
+                            ports.Find(x => x.PortNumber == p.PortNumber).SetCatption(string.Format("{0} ({1})", p.Caption, p.PortNumber));
                     }
                 }
                 catch (Exception)

@@ -45,8 +45,9 @@ namespace PrisaRo.IO
         public void Start(int intervall)
         {
             Intervall = intervall;
-            // Each Start creates a new thread and the old one keeps going, so calling Start twice
-            // runs two tick loops.
+            // Each Start creates a new thread; the old one ends after its current tick, so only
+            // one tick loop runs.
+            _shouldStop = false;
             _workerThread = new Thread(DoRun);
             _workerThread.Start();
         }
@@ -55,6 +56,7 @@ namespace PrisaRo.IO
         /// </summary>
         public void Start()
         {
+            _shouldStop = false;
             _workerThread = new Thread(DoRun);
             _workerThread.Start();
         }
@@ -63,8 +65,7 @@ namespace PrisaRo.IO
         /// </summary>
         public void Stop()
         {
-            // Not volatile and never reset: after Stop, a later Start ends after at most one more
-            // tick.
+            // Not volatile; a later Start resets it.
             _shouldStop = true;
         }
         /// <summary>
@@ -80,7 +81,7 @@ namespace PrisaRo.IO
         /// </summary>
         void DoRun()
         {
-            while (!_shouldStop)
+            while (!_shouldStop && _workerThread == Thread.CurrentThread)
             {
                 // Sleeps before raising the event, so the first tick arrives one interval after
                 // Start.

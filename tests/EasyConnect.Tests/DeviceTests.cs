@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using PrisaRo.IO;
@@ -114,6 +117,47 @@ namespace EasyConnect.Tests
             Thread.Sleep(100);
             Assert.True(stopped > 0);
             Assert.Equal(stopped, ticks);
+            // A stopped timer starts again.
+            timer.Start();
+            Thread.Sleep(300);
+            timer.Dispose();
+            Assert.True(ticks > stopped + 1);
+        }
+
+        /// <summary>
+        /// An IPDevice on a local interface whose socket the test connects.
+        /// </summary>
+        sealed class LinkDevice : IPDevice
+        {
+            public LinkDevice(UnicastIPAddressInformation local, NetworkInterfaceType type) : base(local.Address, type, false)
+            {
+                Client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            }
+
+            public void Open(IPEndPoint peer) => Client.Connect(peer);
+            public override void Connect() { }
+            public override void Disconnect() { }
+            protected override void ConnectCallback(IAsyncResult ar) { }
+            protected override void ReceiveCallback(IAsyncResult ar) { }
+        }
+
+        [Fact]
+        public void IpDeviceIsConnectedOnlyWhileItsSocketIs()
+        {
+            var type = NetworkInterface.GetAllNetworkInterfaces().First(x => x.OperationalStatus == OperationalStatus.Up && IpAddressExtension.GetLocalIPv4(x.NetworkInterfaceType) != null).NetworkInterfaceType;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            using (var device = new LinkDevice(IpAddressExtension.GetLocalIPv4(type)[0], type))
+            {
+                Assert.False(device.IsConnected());
+                device.Open((IPEndPoint)listener.LocalEndpoint);
+                var peer = listener.AcceptSocket();
+                Assert.True(device.IsConnected());
+                peer.Close();
+                Thread.Sleep(100);
+                Assert.False(device.IsConnected());
+            }
+            listener.Stop();
         }
     }
 }

@@ -105,8 +105,8 @@ namespace PrisaRo.IO.Net
                 try
                 {
                     // Poll for read returns true when data is pending or the peer has closed;
-                    // Available tells those two apart.
-                    return !Client.Poll(100, SelectMode.SelectRead) || Client.Available != 0 || !Client.Connected;
+                    // Available tells those two apart. A socket that never connected is not.
+                    return (!Client.Poll(100, SelectMode.SelectRead) || Client.Available != 0) && Client.Connected;
                 }
                 catch
                 {
@@ -180,7 +180,8 @@ namespace PrisaRo.IO.Net
         {
             if (disposing && Client != null)
             {
-                Client.Disconnect(false);
+                if (Client.Connected)
+                    Client.Disconnect(false);
                 Client.Dispose();
             }
         }

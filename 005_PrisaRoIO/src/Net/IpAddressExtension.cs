@@ -215,8 +215,8 @@ namespace PrisaRo.IO.Net
                     .FirstOrDefault(x => x.Name == interfaceName)
                     .GetIPProperties();
             var unicast = properties.UnicastAddresses.FirstOrDefault(ip => ip.Address.AddressFamily == AddressFamily.InterNetwork);
-            var ips = unicast.Address.ToString();
-            var mask = unicast.IPv4Mask?.ToString();
+            var ips = unicast?.Address.ToString();
+            var mask = unicast?.IPv4Mask?.ToString();
             // Skips netsh when the static address and mask are already set; with DHCP on it always
             // continues.
             if (!properties.GetIPv4Properties().IsDhcpEnabled && ips == ipAddress && mask == subnetMask)//Wenn die IP-Adresse schon gesetzt ist,ist nichts zu tun.
