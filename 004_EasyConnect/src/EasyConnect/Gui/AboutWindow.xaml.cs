@@ -45,7 +45,7 @@ namespace EasyConnect.Gui
             licenceData += license.City + " " + license.Country + breakLine;
             licenceData += license.LicenseNumber;
 
-            Run runLicenseData = new Run(string.Format(App.CultureInfo, licenceData));
+            Run runLicenseData = new Run(licenceData);
             this.AboutTextBlock_LicenseData.Inlines.Add(runLicenseData);
             this.AboutTextBlock_LicenseData.FontWeight = FontWeights.Normal;
 
@@ -68,8 +68,8 @@ namespace EasyConnect.Gui
         /// </summary>
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            // Only the Insert key closes the window; other keys are ignored.
-            if (e.Key == Key.Insert)
+            // Only the Escape key closes the window; other keys are ignored.
+            if (e.Key == Key.Escape)
             {
                 this.Close();
             }
@@ -97,13 +97,13 @@ namespace EasyConnect.Gui
 
         private void HyperlinkOwner_MouseEnter(object sender, MouseEventArgs e)
         {
-            // OverrideCursor applies to the whole application, so MouseLeave must set it back.
+            // OverrideCursor applies to the whole application, so MouseLeave must clear it.
             Mouse.OverrideCursor = Cursors.Hand;
         }
 
         private void HyperlinkOwner_MouseLeave(object sender, MouseEventArgs e)
         {
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
         #endregion
     }

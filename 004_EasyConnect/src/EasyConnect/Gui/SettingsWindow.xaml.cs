@@ -342,7 +342,7 @@ namespace EasyConnect.Gui
 
         private void SettingsWindowComboBox_SensorPort_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
-            _portList = new List<FriendlyPortName>(PrisaRo.IO.GetFriendlyPortName.Ports());
+            RefreshComPorts();
         }
 
         private bool CheckEntries()
@@ -532,11 +532,11 @@ namespace EasyConnect.Gui
                     SettingsWindowTextBox_EndLineChars.Text = text;
                 }
 
-                // Selects the first "TEXT" in the line and focuses the box, so typing replaces
-                // that placeholder.
+                // Selects the first "TEXT", in any case, in the line and focuses the box, so typing
+                // replaces that placeholder.
                 if (text.ToUpper().Contains("TEXT"))
                 {
-                    var index = text.IndexOf("TEXT");
+                    var index = text.IndexOf("TEXT", StringComparison.OrdinalIgnoreCase);
                     SettingsWindowTextBox_EndLineChars.SelectionStart = index;
                     SettingsWindowTextBox_EndLineChars.SelectionLength = "TEXT".Length;
                     SettingsWindowTextBox_EndLineChars.Focus();

@@ -11,7 +11,7 @@ namespace PrisaRo.Gui.Theme
         /// <summary>
         /// These styles apply to every TextBox and PasswordBox that merges this dictionary. Their
         /// mouse handlers set Mouse.OverrideCursor, which holds for the whole application until
-        /// MouseLeave sets it back to the arrow.
+        /// MouseLeave clears it.
         /// </summary>
         public WindowStyleResource()
         {
@@ -40,7 +40,7 @@ namespace PrisaRo.Gui.Theme
         private void GuiObject_MouseLeave(object sender, EventArgs e)
         {
             // Change cursor
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
         #endregion
 
