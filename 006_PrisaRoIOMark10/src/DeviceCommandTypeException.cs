@@ -8,15 +8,15 @@ namespace PrisaRo.IO.Mark10
     public class DeviceCommandTypeException : Exception
     {
         /// <summary>
-        /// Hides Exception.Message. The base Message keeps its default text.
+        /// Hides Exception.Message with the same text.
         /// </summary>
         public new string Message { get; }
 
         public DeviceCommandTypeException(ModelType devicetype, M10Command command)
+            : base(string.Format(CultureInfo.InvariantCulture, "{0} does not support the command {1}",
+                    devicetype.ToString(), command.ToString()))
         {
-            Message =
-                string.Format(CultureInfo.InvariantCulture, "{0} does not support the command {1}",
-                    devicetype.ToString(), command.ToString());
+            Message = base.Message;
         }
     }
 }

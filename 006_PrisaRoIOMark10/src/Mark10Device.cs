@@ -70,8 +70,8 @@ namespace PrisaRo.IO.Mark10
             {
                 var mark10Command = paket as Mark10Cmd;
                 M10Cmd command = new M10Cmd(mark10Command, _deviceType.Model, _deviceType.TestStandType);
-                Port.WriteLine(command.Message);
                 _lastSendCommand = command.Command;
+                Port.WriteLine(command.Message);
                 Thread.Sleep(1);
             }
         }
@@ -100,14 +100,15 @@ namespace PrisaRo.IO.Mark10
                             continue;
                         }
                         Evaluate(Encoding.ASCII.GetBytes(line.TrimStart(' ')));
-                        // Keeps the pending count from going below zero.
-                        if (BytesReceived - line.Length < 0)
+                        // Keeps the pending count from going below zero; the line counts with its
+                        // newline.
+                        if (BytesReceived - line.Length - Port.NewLine.Length < 0)
                         {
                             BytesReceived = 0;
                         }
                         else
                         {
-                            BytesReceived -= line.Length;
+                            BytesReceived -= line.Length + Port.NewLine.Length;
                         }
                     }
                 }
@@ -129,8 +130,10 @@ namespace PrisaRo.IO.Mark10
             Message message = null;
             var function = new ASCIIEncoding();
             // Model and serial replies begin with words, so they are looked up by five characters,
-            // such as "Model" or "Seria". The expectation is cleared after one such reply.
-            if (_lastSendCommand == M10Command.ReadModel || _lastSendCommand == M10Command.ReadSerial)
+            // such as "Model" or "Seria". The expectation is cleared after one such reply; any other
+            // reply, such as an error code, goes by its first character.
+            if ((_lastSendCommand == M10Command.ReadModel || _lastSendCommand == M10Command.ReadSerial)
+                && telegram.Length >= 5 && Messages.ContainsKey(function.GetString(telegram, 0, 5)))
             {
                 message = Messages[function.GetString(telegram, 0, 5)].Invoke();
                 _lastSendCommand = M10Command.None;

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using PrisaRo.IO;
 using PrisaRo.IO.Net;
@@ -59,6 +61,24 @@ namespace EasyConnect.Tests
             var status = Assert.IsType<TestStandStatus>(Reply("U L UL"));
             Assert.Equal(TestStandState.CrosshadMovingUp, status.CrossheadStatus);
             Assert.Equal(TestStandState.CrossheadAtUpperLimit, status.LimitSwitchStatus);
+        }
+
+        [Fact]
+        public void AnErrorOrValueAfterAModelRequestIsRoutedByItsFirstCharacter()
+        {
+            using (var device = new Mark10Device("COM1", 115200, new GaugeDevice(PrisaRo.IO.Mark10.ModelType.M5)))
+            {
+                var received = new List<Message>();
+                device.MessageReceivedEvent += (s, e) => received.Add(((MessageReceiveEventArgs)e).Msg);
+                var expected = typeof(Mark10Device).GetField("_lastSendCommand", BindingFlags.NonPublic | BindingFlags.Instance);
+                var evaluate = typeof(Mark10Device).GetMethod("Evaluate", BindingFlags.NonPublic | BindingFlags.Instance);
+                expected.SetValue(device, M10Command.ReadModel);
+                evaluate.Invoke(device, new object[] { Encoding.ASCII.GetBytes("*10") });
+                expected.SetValue(device, M10Command.ReadSerial);
+                evaluate.Invoke(device, new object[] { Encoding.ASCII.GetBytes("12.34 N") });
+                Assert.Equal(CommandError.GaugeError.IllegalCommand, Assert.IsType<CommandError>(received[0]).Error);
+                Assert.Equal(12.34, Assert.IsType<WeightValue>(received[1]).Value.Value);
+            }
         }
 
         [Fact]
