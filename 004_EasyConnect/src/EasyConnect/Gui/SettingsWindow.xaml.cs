@@ -532,8 +532,8 @@ namespace EasyConnect.Gui
                     SettingsWindowTextBox_EndLineChars.Text = text;
                 }
 
-                // Selects the first "TEXT", in any case, in the line and focuses the box, so typing
-                // replaces that placeholder.
+                // Selects the first "TEXT" in the line and focuses the box, so typing replaces
+                // that placeholder.
                 if (text.ToUpper().Contains("TEXT"))
                 {
                     var index = text.IndexOf("TEXT", StringComparison.OrdinalIgnoreCase);
