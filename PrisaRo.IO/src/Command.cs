@@ -8,14 +8,14 @@ namespace PrisaRo.IO
         /// <summary>
         /// Holds the command object of a subclass; this class never reads it itself.
         /// </summary>
-        object _commnad;
+        object _command;
         public abstract string Message { get; }
 
         
         protected object Commando
         {
-            get { return _commnad; }
-            set { _commnad = value; }
+            get { return _command; }
+            set { _command = value; }
         }
     }
 }

@@ -40,7 +40,7 @@ namespace PrisaRo.IO
                     foreach (var p in SearchForBluetoothComDevices())
                     {
                         if (!string.IsNullOrEmpty(p.Caption))
-                            ports.Find(x => x.PortNumber == p.PortNumber).SetCatption(string.Format("{0} ({1})", p.Caption, p.PortNumber));
+                            ports.Find(x => x.PortNumber == p.PortNumber).SetCaption(string.Format("{0} ({1})", p.Caption, p.PortNumber));
                     }
                 }
                 catch (Exception)
@@ -179,7 +179,7 @@ namespace PrisaRo.IO
             return n1.CompareTo(n2);
         }
 
-        internal void SetCatption(string caption)
+        internal void SetCaption(string caption)
         {
             Caption = caption;
         }

@@ -11,7 +11,7 @@ namespace EasyConnect.Common.Updater
     public class DavUpdater : Updater, IUpdater
     {
         private readonly Client _client;
-        private const string BasePaht = "/remote.php/dav/files/";
+        private const string FilesBasePath = "/remote.php/dav/files/";
         private readonly NetworkCredential _credentials;
 
         public DavUpdater(CredentialSettings credentialSettings, int processId) : base(credentialSettings, processId)
@@ -25,7 +25,7 @@ namespace EasyConnect.Common.Updater
             {
                 Port = 443,
                 Server = Settings.Url,
-                BasePath = $"{BasePaht}{credentialSettings.UserName}/{"EasyConnect"}"
+                BasePath = $"{FilesBasePath}{credentialSettings.UserName}/{"EasyConnect"}"
             };
         }
 

@@ -46,7 +46,7 @@ namespace EasyConnect
         /// <summary>
         /// Timeout After Connection.
         /// </summary>
-        [StatusLocalisationEnum(nameof(Locales.Locales.ApplicaitonStatus_Timeout))]
+        [StatusLocalisationEnum(nameof(Locales.Locales.ApplicationStatus_Timeout))]
         TimeoutError
     }
 

@@ -8,8 +8,8 @@ namespace PrisaRo.IO.Mark10.Messages
         public string Version { get; private set; }
         public Unit Unit { get; private set; }
         public string Mode { get; private set; }
-        public int DititalReadingFilger { get; private set; }
-        public int DititalDisplayFilger { get; private set; }
+        public int DigitalReadingFilter { get; private set; }
+        public int DigitalDisplayFilter { get; private set; }
         private readonly int _battery;
         /// <summary>
         /// The device reports a level from 0 to 3, where 0 is full. For example, 2 gives 50. Any
@@ -72,9 +72,9 @@ namespace PrisaRo.IO.Mark10.Messages
             Mode = mode;
             // Only the first run of digits counts, so "F8" gives 8. A field with no digits throws
             // FormatException.
-            DititalDisplayFilger = int.Parse(System.Text.RegularExpressions.Regex.Match(digitalDisplayFilter, @"\d+").Value, 
+            DigitalDisplayFilter = int.Parse(System.Text.RegularExpressions.Regex.Match(digitalDisplayFilter, @"\d+").Value, 
                                                                                         CultureInfo.InvariantCulture);
-            DititalReadingFilger = int.Parse(System.Text.RegularExpressions.Regex.Match(digitalReadingFilter, @"\d+").Value, 
+            DigitalReadingFilter = int.Parse(System.Text.RegularExpressions.Regex.Match(digitalReadingFilter, @"\d+").Value, 
                                                                                         CultureInfo.InvariantCulture);
             _battery = int.Parse(System.Text.RegularExpressions.Regex.Match(battery, @"\d+").Value, 
                                                                             CultureInfo.InvariantCulture);

@@ -21,7 +21,7 @@ namespace EasyConnect.Data
 
         #region Private
 
-        private readonly string _paht;
+        private readonly string _path;
 
         #endregion
 
@@ -48,7 +48,7 @@ namespace EasyConnect.Data
         /// </summary>
         public SettingsManager(string path)
         {
-            _paht = path;
+            _path = path;
             try
             {
                 Load();
@@ -81,7 +81,7 @@ namespace EasyConnect.Data
         {
             // With isRequired true, a missing file yields null rather than an exception, and the
             // null branch below handles it.
-            Settings = Load<GuiSettings>(Path.Combine(_paht, FileName), isRequired: true);
+            Settings = Load<GuiSettings>(Path.Combine(_path, FileName), isRequired: true);
             if (Settings == null)
             {
                 Settings = GuiSettings.GetDefaultSettings;
@@ -104,7 +104,7 @@ namespace EasyConnect.Data
         /// </summary>
         public void Save()
         {
-            Save(Path.Combine(_paht, FileName), Settings);
+            Save(Path.Combine(_path, FileName), Settings);
         }
 
         #endregion

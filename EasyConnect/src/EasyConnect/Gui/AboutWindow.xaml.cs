@@ -18,9 +18,9 @@ namespace EasyConnect.Gui
         /// <summary>
         /// Initializes a new instance of the <see cref="AboutWindow"/> class.
         /// </summary>
-        /// <param name="parrent">Window object for owener</param>
-        public AboutWindow(MainWindow parrent)
-            : base(parrent)
+        /// <param name="parent">Window object for owner</param>
+        public AboutWindow(MainWindow parent)
+            : base(parent)
         {
             this.InitializeComponent();
 

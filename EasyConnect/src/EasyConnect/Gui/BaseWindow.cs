@@ -14,10 +14,10 @@ namespace EasyConnect.Gui
         /// <summary>
         /// Initializes a new instance of the <see cref="BaseWindow"/> class.
         /// </summary>
-        /// <param name="parrent">Window object for owner, null for the main window itself</param>
-        public BaseWindow(MainWindow parrent)
+        /// <param name="parent">Window object for owner, null for the main window itself</param>
+        public BaseWindow(MainWindow parent)
         {
-            this.Owner = parrent;
+            this.Owner = parent;
         }
         #endregion
         #region ---------- Methods -------------------------------------------

@@ -28,10 +28,10 @@ namespace EasyConnect.Gui
         /// <summary>
         /// Initializes a new instance of the <see cref="LicenseInformationWindow"/> class.
         /// </summary>
-        /// <param name="parrent">Window object from owner</param>
+        /// <param name="parent">Window object from owner</param>
         /// <param name="request">Request ID</param>
-        public LicenseInformationWindow(MainWindow parrent, string request)
-            : base(parrent)
+        public LicenseInformationWindow(MainWindow parent, string request)
+            : base(parent)
         {
             this.InitializeComponent();
             // The request code is shown read as given. It also forms part of the saved file's

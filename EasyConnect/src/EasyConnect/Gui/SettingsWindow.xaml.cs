@@ -70,8 +70,8 @@ namespace EasyConnect.Gui
         //
         //   Constructor
         //
-        public SettingsWindow(MainWindow parrent)
-            : base(parrent)
+        public SettingsWindow(MainWindow parent)
+            : base(parent)
         {
             InitializeComponent();
             // The OK and Cancel buttons bind to SaveCommand and AbortCommand on this window, so
@@ -291,7 +291,7 @@ namespace EasyConnect.Gui
                 this.Close();
                 return;
             }
-            string meesage = (string)FindResource("SettingsWindowMsg_SaveSettings");
+            string message = (string)FindResource("SettingsWindowMsg_SaveSettings");
             string title = (string)FindResource("SettingsWindowCap_SaveSettings");
 
             MetroDialogSettings dialog = new MetroDialogSettings
@@ -301,7 +301,7 @@ namespace EasyConnect.Gui
                 FirstAuxiliaryButtonText = (string)FindResource("Application_MetroDialogButton_Abort"),
             };
 
-            MessageDialogResult decide = await ShowMessageBoxAsync(title, meesage, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, dialog);
+            MessageDialogResult decide = await ShowMessageBoxAsync(title, message, MessageDialogStyle.AffirmativeAndNegativeAndSingleAuxiliary, dialog);
 
             // The auxiliary button matches no case, so the window stays open.
             switch (decide)

@@ -35,6 +35,6 @@ namespace EasyConnect.Locales
         /// <summary>
         /// Gets the text for a gauge that does not answer in time.
         /// </summary>
-        public static string ApplicaitonStatus_Timeout => ResourceManager.GetString(nameof(ApplicaitonStatus_Timeout), Culture);
+        public static string ApplicationStatus_Timeout => ResourceManager.GetString(nameof(ApplicationStatus_Timeout), Culture);
     }
 }

@@ -49,7 +49,7 @@ namespace PrisaRo.Gui.Theme
         /// <summary>
         /// Print button name of ButtonHelp by click
         /// </summary>
-        private void ButtonHelo_Click(object sender, RoutedEventArgs e)
+        private void ButtonHelp_Click(object sender, RoutedEventArgs e)
         {
             Button activButton = sender as Button;
             if (activButton != null)
