@@ -128,30 +128,30 @@ namespace PrisaRo.IO.Mark10
             }
 
             Message message = null;
-            var function = new ASCIIEncoding();
+            var encoding = new ASCIIEncoding();
             // Model and serial replies begin with words, so they are looked up by five characters,
             // such as "Model" or "Seria". The expectation is cleared after one such reply; any other
             // reply, such as an error code, goes by its first character.
             if ((_lastSendCommand == M10Command.ReadModel || _lastSendCommand == M10Command.ReadSerial)
-                && telegram.Length >= 5 && Messages.ContainsKey(function.GetString(telegram, 0, 5)))
+                && telegram.Length >= 5 && Messages.ContainsKey(encoding.GetString(telegram, 0, 5)))
             {
-                message = Messages[function.GetString(telegram, 0, 5)].Invoke();
+                message = Messages[encoding.GetString(telegram, 0, 5)].Invoke();
                 _lastSendCommand = M10Command.None;
             }
             else
             {
                 // Other replies are keyed by their first character. A reply with no registered
                 // message is dropped without an event.
-                if (Messages.ContainsKey(function.GetString(new []{Convert.ToByte(telegram[0])})))
+                if (Messages.ContainsKey(encoding.GetString(new []{Convert.ToByte(telegram[0])})))
                 {
-                    message = Messages[function.GetString(new[] { Convert.ToByte(telegram[0]) })].Invoke();
+                    message = Messages[encoding.GetString(new[] { Convert.ToByte(telegram[0]) })].Invoke();
                 }
             }
 
             if (message != null)
             {
-                GaugePaket _telegram = new GaugePaket(str);
-                message.Accept(_telegram);
+                GaugePaket gaugePaket = new GaugePaket(str);
+                message.Accept(gaugePaket);
                 OnMessageReceived(new MessageReceiveEventArgs(message));
             }
         }

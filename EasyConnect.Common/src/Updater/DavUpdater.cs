@@ -42,11 +42,11 @@ namespace EasyConnect.Common.Updater
                 }
             }
             if (string.IsNullOrEmpty(file)) return;
-            using (var readStream = File.Create(Path.Combine(TempFolder, "setup.exe")))
+            using (var fileStream = File.Create(Path.Combine(TempFolder, "setup.exe")))
             {
                 using (var downloadStream = _client.Download(file).Result)
                 {
-                    downloadStream.CopyTo(readStream);
+                    downloadStream.CopyTo(fileStream);
                 }
             }
             OnDownloadProgressEvent(1, 1);

@@ -22,8 +22,8 @@ namespace EasyConnect.Common.Updater
         {
             get
             {
-                var cur = Version.Parse(UpdateInfos.MinimalRequired);
-                if (Current >= cur)
+                var minimal = Version.Parse(UpdateInfos.MinimalRequired);
+                if (Current >= minimal)
                     return true;
               
                 return false;

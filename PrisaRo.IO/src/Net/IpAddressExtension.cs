@@ -96,12 +96,12 @@ namespace PrisaRo.IO.Net
             if (ipAdressBytes.Length != subnetMaskBytes.Length)
                 throw new ArgumentException("Lengths of IP address and subnet mask do not match.");
 
-            var broadcastAddress = new byte[ipAdressBytes.Length];
-            for (var i = 0; i < broadcastAddress.Length; i++)
+            var networkAddress = new byte[ipAdressBytes.Length];
+            for (var i = 0; i < networkAddress.Length; i++)
             {
-                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+                networkAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
             }
-            return new IPAddress(broadcastAddress);
+            return new IPAddress(networkAddress);
         }
 
         public static bool IsInSameSubnet(this IPAddress address2,IPAddress address,IPAddress subnetMask)

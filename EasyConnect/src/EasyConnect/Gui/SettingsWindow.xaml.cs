@@ -389,10 +389,10 @@ namespace EasyConnect.Gui
             Random rnd = new System.Random();
             // rnd.Next(-2000, 2000) / 100 gives -20.00 to 19.99 in steps of 0.01; for example,
             // 1234 gives 12.34. Either value can take either sign.
-            var randomPositiveValue = (double)(rnd.Next(-2000, 2000)) / 100;
-            var randomNegativeValue = (double)(rnd.Next(-2000, 2000)) / 100;
+            var firstRandomValue = (double)(rnd.Next(-2000, 2000)) / 100;
+            var secondRandomValue = (double)(rnd.Next(-2000, 2000)) / 100;
 
-            SettingsWindowTextBox_LineCharsExample.Text = GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomPositiveValue, PrisaRo.IO.Unit.N), separator) + GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(randomNegativeValue, PrisaRo.IO.Unit.N), separator);
+            SettingsWindowTextBox_LineCharsExample.Text = GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(firstRandomValue, PrisaRo.IO.Unit.N), separator) + GenerateChars(_telegramm, new PrisaRo.IO.MeasurValue(secondRandomValue, PrisaRo.IO.Unit.N), separator);
         }
 
         private static List<string> GetStringList(string text)
