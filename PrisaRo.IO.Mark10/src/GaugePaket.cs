@@ -34,7 +34,7 @@ namespace PrisaRo.IO.Mark10
                 try
                 {
                     double? value = null;
-                    var unit = (Unit)0;
+                    var unit = Unit.NONE;
 
                     // An unparsable number leaves the value null instead of failing the reading.
                     try
@@ -54,23 +54,23 @@ namespace PrisaRo.IO.Mark10
                     {
                         try
                         {
-                            // Unit text that matches no Unit name becomes (Unit)0.
+                            // Unit text that matches no Unit name becomes NONE.
                             unit = (Unit)Enum.Parse(typeof(Unit), type.ToUpper(CultureInfo.InvariantCulture));
                         }
                         catch
                         {
-                            unit = (Unit)0;
+                            unit = Unit.NONE;
                         }
                     }
                     catch (FormatException)
                     {
-                        unit = (Unit)0;
+                        unit = Unit.NONE;
                     }
                     return new MeasurValue(value, unit);
                 }
                 catch (NullReferenceException)
                 {
-                    return new MeasurValue(null, 0);
+                    return new MeasurValue(null, Unit.NONE);
                 }
             }
         }

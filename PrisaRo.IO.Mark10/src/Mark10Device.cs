@@ -142,9 +142,9 @@ namespace PrisaRo.IO.Mark10
             {
                 // Other replies are keyed by their first character. A reply with no registered
                 // message is dropped without an event.
-                if (Messages.ContainsKey(encoding.GetString(new []{Convert.ToByte(telegram[0])})))
+                if (Messages.ContainsKey(encoding.GetString(new []{telegram[0]})))
                 {
-                    message = Messages[encoding.GetString(new[] { Convert.ToByte(telegram[0]) })].Invoke();
+                    message = Messages[encoding.GetString(new[] { telegram[0] })].Invoke();
                 }
             }
 

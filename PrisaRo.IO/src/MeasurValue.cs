@@ -59,8 +59,7 @@ namespace PrisaRo.IO
             if (_value == null)
                 return $"-/- {PrisaRoEnumHelper.GetAttribute<UnitEnumAttribute>(_unit).LocalizedUnit}";
 
-            var str = $"{_value} {PrisaRoEnumHelper.UnitToString(_unit)}";
-            return str;
+            return $"{_value} {PrisaRoEnumHelper.UnitToString(_unit)}";
         }
 
         /// <summary>
@@ -79,8 +78,7 @@ namespace PrisaRo.IO
             // culture that uses those separators.
             var valueStr = value.ToString("N"+digit);
 
-            var str = $"{valueStr} {PrisaRoEnumHelper.UnitToString(_unit)}";
-            return str;
+            return $"{valueStr} {PrisaRoEnumHelper.UnitToString(_unit)}";
         }                
     }
 }

@@ -25,7 +25,7 @@ namespace EasyConnect.Common.Updater
             {
                 Port = 443,
                 Server = Settings.Url,
-                BasePath = $"{FilesBasePath}{credentialSettings.UserName}/{"EasyConnect"}"
+                BasePath = $"{FilesBasePath}{credentialSettings.UserName}/EasyConnect"
             };
         }
 

@@ -11,8 +11,7 @@ namespace EasyConnect.Common.Updater
         {
             get
             {
-                var cur = Current;
-                if (Version.Parse(UpdateInfos.LatestVersion) > cur)
+                if (Version.Parse(UpdateInfos.LatestVersion) > Current)
                     return true;
                 return false;
             }

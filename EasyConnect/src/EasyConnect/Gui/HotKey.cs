@@ -62,7 +62,7 @@ namespace EasyConnect.Gui
                 return;
 
             foreach (string str in keys)
-                if (!string.IsNullOrEmpty((str)))
+                if (!string.IsNullOrEmpty(str))
                     if (str.Contains("Ctrl"))
                         Ctrl = true;
                     else if (str.Contains("Shift"))

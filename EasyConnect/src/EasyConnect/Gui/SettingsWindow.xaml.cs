@@ -132,10 +132,9 @@ namespace EasyConnect.Gui
 
             foreach (EndChar endchar in Enum.GetValues(typeof(EndChar)))
             {
-                var c = endchar.ToEndCharString();
                 Button btn = new Button()
                 {
-                    Content = c,
+                    Content = endchar.ToEndCharString(),
                     Margin = (Thickness)FindResource("Margin_lt"),
                 };
                 btn.Click += SettingsWindowButton_Template_Click;
@@ -411,8 +410,7 @@ namespace EasyConnect.Gui
                     {
                         if (endchar.GetAttribute<EndCharAttribute>().IsVariabel == true)
                         {
-                            int indexStart = 0;
-                            indexStart = stringArray[i].IndexOf("[");
+                            int indexStart = stringArray[i].IndexOf("[");
                             stringArray[i] = stringArray[i].Remove(0, indexStart);
 
                             int indexEnd = stringArray[i].IndexOf("]") + 1;
@@ -457,9 +455,7 @@ namespace EasyConnect.Gui
                 }
                 else if (str == EndChar.DATETIME.ToEndCharString())
                 {
-                    var fs = System.Globalization.CultureInfo.CurrentCulture;
-                    var tim = DateTime.Now.ToString(fs);
-                    data += tim;
+                    data += DateTime.Now.ToString(System.Globalization.CultureInfo.CurrentCulture);
                 }
                 else if (str == EndChar.TAB.ToEndCharString())
                 {

@@ -58,7 +58,7 @@ namespace PrisaRo.Gui.Theme
                 // console.
                 if (activButton.Name == "ButtonHelp")
                 {
-                    Console.WriteLine(activButton.Name.ToString() + " Click");
+                    Console.WriteLine(activButton.Name + " Click");
                 }
             }
         }
