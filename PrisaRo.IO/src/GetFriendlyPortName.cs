@@ -127,7 +127,7 @@ namespace PrisaRo.IO
 
         private static string GetBluetoothRegistryName(string address)
         {
-            var btAddressValue = string.Empty;
+            var bluetoothName = string.Empty;
             const string baseRegistryKey = @"SYSTEM\CurrentControlSet\Services\BTHPORT\Parameters\Devices";
             var txtKey = string.Format(@"{0}\{1}", baseRegistryKey, address);
 
@@ -140,15 +140,15 @@ namespace PrisaRo.IO
                     if (rkValue is byte[])
                     {
                         var nameByArray = rkValue as byte[];
-                        btAddressValue = Encoding.ASCII.GetString(nameByArray);
+                        bluetoothName = Encoding.ASCII.GetString(nameByArray);
                         // Keeps only letters, digits, space and . ; , _ - so control bytes and
                         // padding are removed.
-                        btAddressValue = Regex.Replace(btAddressValue, @"[^0-9a-zA-Z .;.,_-]", string.Empty);
+                        bluetoothName = Regex.Replace(bluetoothName, @"[^0-9a-zA-Z .;.,_-]", string.Empty);
                     }
                 }
             }
 
-            return btAddressValue;
+            return bluetoothName;
         }
 
 

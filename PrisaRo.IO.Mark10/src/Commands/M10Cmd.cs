@@ -57,16 +57,16 @@ namespace PrisaRo.IO.Mark10.Commands
     /// </summary>
     /// <param name="cmd">Mark-10 command using parameter types.</param>
     /// <param name="gaugeType">gauge type</param>
-    /// <param name="controller">device controller</param>
-    public M10Cmd(Mark10Cmd cmd, ModelType gaugeType, TestStandType controller)
+    /// <param name="testStand">test stand used for testing</param>
+    public M10Cmd(Mark10Cmd cmd, ModelType gaugeType, TestStandType testStand)
     {
       this.Commando = cmd.Command;
       _parameter = cmd.Parameter;
       _gaugeType = gaugeType;
-      _testStand = controller;
+      _testStand = testStand;
       // The controller is derived from the test stand: ESM303 and ESM1500 map to DC4060, TSFM and
       // TSTM map to DC40XX, and every other stand maps to None.
-      switch (controller)
+      switch (testStand)
       {
         case TestStandType.ESM303:
         case TestStandType.ESM1500:
